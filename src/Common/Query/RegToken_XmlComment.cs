@@ -1,0 +1,15 @@
+namespace Renlerio.RegexLib.Common.Query
+{
+    using System.Text.RegularExpressions;
+
+    // Renlerio.RegexLib.Common.Query.RegToken_XmlComment
+    
+    public class RegToken_XmlComment : System.Text.RegularExpressions.Regex
+    {
+        public RegToken_XmlComment()
+            : base("<!--[\\s\\S\\n]*?-->",
+                   (System.Text.RegularExpressions.RegexOptions.IgnoreCase | (System.Text.RegularExpressions.RegexOptions.ExplicitCapture | System.Text.RegularExpressions.RegexOptions.Singleline)))
+        {
+        }
+    }
+}

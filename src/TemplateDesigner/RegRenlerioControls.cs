@@ -1,0 +1,9 @@
+using System.Text.RegularExpressions;
+namespace Renlerio.RegexLib.TemplateDesigner {
+    public class RegRenlerioControls: Regex {
+        public RegRenlerioControls()
+            : base("(\\<renlerio:(?'CONTROLNAME'\\w+)(?'PROPERTIES'.*?)(?:/\\>|\\>[/w]*\\</renlerio:\\k'CONTROLNAME'\\>))",
+                   RegexOptions.IgnoreCase | RegexOptions.Multiline) {
+        }
+    }
+}
