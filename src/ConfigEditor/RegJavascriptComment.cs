@@ -21,6 +21,7 @@ namespace Renlerio.RegexLib.ConfigEditor
 				"0",
 				"DATA"};
 			capsize = 2;
+			factory = new RegJavascriptCommentFactory202();
 		}
 	}
 

@@ -35,10 +35,10 @@ namespace Renlerio.RegexLib.WebConfig
             _stack[--_stackpos]=_textpos;
             _track[--_trackpos]=1;
             // culture name: one character, then as many more as possible
-            if (1>_textend-_textpos || !RegexRunner.CharInClass(Char.ToLower(_text[_textpos++]), "")) { state=Backtrack; break; }
+            if (1>_textend-_textpos || !RegexRunner.CharInClass(Char.ToLower(_text[_textpos++]), "\0\u0002\n-.\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0")) { state=Backtrack; break; }
             h=_textend-_textpos;
             i=h+1;
-            while (--i>0 && RegexRunner.CharInClass(Char.ToLower(_text[_textpos]), "")) _textpos++;
+            while (--i>0 && RegexRunner.CharInClass(Char.ToLower(_text[_textpos]), "\0\u0002\n-.\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0")) _textpos++;
             if (h>i) { _track[--_trackpos]=h-i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=2; }
             state=CaptureCulture;
             break;
@@ -190,10 +190,10 @@ namespace Renlerio.RegexLib.WebConfig
           case Key:
             _stack[--_stackpos]=_textpos;
             _track[--_trackpos]=1;
-            if (1>_textend-_textpos || !RegexRunner.CharInClass(Char.ToLower(_text[_textpos++]), "")) { state=Backtrack; break; }
+            if (1>_textend-_textpos || !RegexRunner.CharInClass(Char.ToLower(_text[_textpos++]), "\0\0\n\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0")) { state=Backtrack; break; }
             h=_textend-_textpos;
             i=h+1;
-            while (--i>0 && RegexRunner.CharInClass(Char.ToLower(_text[_textpos]), "")) _textpos++;
+            while (--i>0 && RegexRunner.CharInClass(Char.ToLower(_text[_textpos]), "\0\0\n\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0")) _textpos++;
             if (h>i) { _track[--_trackpos]=h-i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=3; }
             state=KeyEnd;
             break;
@@ -218,7 +218,7 @@ namespace Renlerio.RegexLib.WebConfig
             if (_textpos>=_textend || !RegexRunner.CharInClass(Char.ToLower(_text[_textpos++]), "\u0001\0\u0001d")) { state=Backtrack; break; }
             h=_textend-_textpos;
             i=h+1;
-            while (--i>0 && RegexRunner.CharInClass(Char.ToLower(_text[_textpos]), "")) _textpos++;
+            while (--i>0 && RegexRunner.CharInClass(Char.ToLower(_text[_textpos]), "\u0001\u0004\0\n\u000b\r\u000e")) _textpos++;
             if (h>i) { _track[--_trackpos]=h-i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=6; }
             state=ValueEnd;
             break;
@@ -333,7 +333,7 @@ namespace Renlerio.RegexLib.WebConfig
         while (length > 0)
         {
           length -= 1;
-          if (RegexRunner.CharInClass(Char.ToLower(str[pos++]), ""))
+          if (RegexRunner.CharInClass(Char.ToLower(str[pos++]), "\0\0\u000b\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0d"))
           {
             runtextpos = pos - 1;
             return true;

@@ -49,7 +49,7 @@ internal class RegToken_XmlAttributeRunner239 : System.Text.RegularExpressions.R
 					matched = true;
 					do
 					{
-						if (!CharInClass(Char.ToLower(t[pos - i--], CultureInfo.CurrentCulture), ""))
+						if (!CharInClass(Char.ToLower(t[pos - i--], CultureInfo.CurrentCulture), "\0\u0002\n-.\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0"))
 						{
 							matched = false;
 							break;
@@ -66,7 +66,7 @@ internal class RegToken_XmlAttributeRunner239 : System.Text.RegularExpressions.R
 					i = (pos0 = end - pos) + 1;
 					while (--i > 0)
 					{
-						if (!CharInClass(Char.ToLower(t[pos++], CultureInfo.CurrentCulture), ""))
+						if (!CharInClass(Char.ToLower(t[pos++], CultureInfo.CurrentCulture), "\0\u0002\n-.\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0"))
 						{
 							pos--;
 							break;
@@ -215,7 +215,7 @@ internal class RegToken_XmlAttributeRunner239 : System.Text.RegularExpressions.R
 				t = runtext;
 				do
 				{
-					if(CharInClass(Char.ToLower(t[pos++], CultureInfo.CurrentCulture),"" ))
+					if(CharInClass(Char.ToLower(t[pos++], CultureInfo.CurrentCulture),"\0\u0002\n-.\0\u0002\u0004\u0005\u0003\u0001\u0006\t\u0013\0" ))
 					{
 						pos--;
 						runtextpos = pos;
