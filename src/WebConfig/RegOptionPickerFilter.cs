@@ -5,137 +5,139 @@ using System.Text.RegularExpressions;
 namespace Renlerio.RegexLib.WebConfig
 {
     internal class RegOptionPickerFilterRunner222 : RegexRunner {
-      const string Space="\0\0\u0001d", NonSpace="\u0001\0\u0001d", Digit="\0\0\u0001\t";
-      const int Quoted=0, Bare=1, Number=2;
-      static readonly int[] Numbers={ Number }, Values={ Quoted, Bare };
-
-      // RANGE, else NULL, else COMPARISON, each tried from this position the way the interpreter tries it
+      // RANGE, else NULL, else COMPARISON, each tried from runtextpos in the order the interpreter tries
+      // them; the groups are captured once the whole match is known, so nothing is ever uncaptured
       protected override void Go() {
-        int s=runtextpos;
-        if (!Range(s) && !Null(s)) Comparison(s);
-      }
+        const string Space="\0\0\u0001d", NonSpace="\u0001\0\u0001d", Digit="\0\0\u0001\t";
+        const int Quoted=0, Bare=1, Number=2;
+        int[] numbers={ Number }, values={ Quoted, Bare };
+        string text=runtext;
+        int textbeg=runtextbeg, textend=runtextend, s=runtextpos;
 
-      // (?'RANGE'^(BETWEEN\s V1 \sAND\s V2)|(V1 \sTO\s V2)|(BETWEEN\s V1 \sAND\s V2)|(V1 \sTO\s V2)$),
-      // numbers in the first two forms, quoted or bare values in the last two
-      bool Range(int s) {
-        for (int form=1; form<=4; form++)
-        {
-          bool between=form%2==1;
-          int p=between ? Word(s, "between") : s;
-          if (p<0 || form==1 && s>runtextbeg) continue;
-          foreach (int kind1 in form<3 ? Numbers : Values)
+        if (!Range() && !Null()) Comparison();
+
+        // (?'RANGE'^(BETWEEN\s V1 \sAND\s V2)|(V1 \sTO\s V2)|(BETWEEN\s V1 \sAND\s V2)|(V1 \sTO\s V2)$),
+        // numbers in the first two forms, quoted or bare values in the last two
+        bool Range() {
+          for (int form=1; form<=4; form++)
           {
-            int v1, v1e, v2, v2e;
-            int q=Value(p, kind1, out v1, out v1e);
-            if (q<0 || !Is(q, Space) || (q=Word(q+1, between ? "and" : "to"))<0) continue;
-            foreach (int kind2 in form<3 ? Numbers : Values)
+            bool between=form%2==1;
+            int p=between ? Word(s, "between") : s;
+            if (p<0 || form==1 && s>textbeg) continue;
+            foreach (int kind1 in form<3 ? numbers : values)
             {
-              int e=Value(q, kind2, out v2, out v2e);
-              // $: the end of the text, or just before a final newline
-              if (e<0 || form==4 && e<runtextend && (e<runtextend-1 || runtext[e]!='\n')) continue;
-              Capture(2, v1, v1e);
-              Capture(3, v2, v2e);
-              return Found(1, s, e);
+              int v1, v1e, v2, v2e;
+              int q=Value(p, kind1, out v1, out v1e);
+              if (q<0 || !Is(q, Space) || (q=Word(q+1, between ? "and" : "to"))<0) continue;
+              foreach (int kind2 in form<3 ? numbers : values)
+              {
+                int e=Value(q, kind2, out v2, out v2e);
+                // $: the end of the text, or just before a final newline
+                if (e<0 || form==4 && e<textend && (e<textend-1 || text[e]!='\n')) continue;
+                Capture(2, v1, v1e);
+                Capture(3, v2, v2e);
+                return Found(1, e);
+              }
             }
           }
+          return false;
         }
-        return false;
-      }
 
-      // (?'NULL'((IS\s?)?((?'NEGNULL'NOT|<>)\s?)?(NULL|"")))
-      bool Null(int s) {
-        foreach (var (p, _) in Options(s, false, At(s, "is") ? 2 : 0))
-        {
-          int neg=At(p, "not") ? 3 : At(p, "<>") ? 2 : 0;
-          foreach (var (q, negnull) in Options(p, false, neg))
+        // (?'NULL'((IS\s?)?((?'NEGNULL'NOT|<>)\s?)?(NULL|"")))
+        bool Null() {
+          foreach (var (p, _) in Options(s, false, At(s, "is") ? 2 : 0))
           {
-            int e=At(q, "null") ? q+4 : At(q, "\"\"") ? q+2 : -1;
-            if (e<0) continue;
-            if (negnull>0) Capture(5, p, p+negnull);
-            return Found(4, s, e);
+            int neg=At(p, "not") ? 3 : At(p, "<>") ? 2 : 0;
+            foreach (var (q, negnull) in Options(p, false, neg))
+            {
+              int e=At(q, "null") ? q+4 : At(q, "\"\"") ? q+2 : -1;
+              if (e<0) continue;
+              if (negnull>0) Capture(5, p, p+negnull);
+              return Found(4, e);
+            }
           }
+          return false;
         }
-        return false;
-      }
 
-      // (?'COMPARISON'((?'LOGICAL'AND|OR|NOT)\s|(?'LOGICAL'\+|\-(?!\d))\s?)?((?'OPERATOR'=|<[>=]?|>=?)\s?)?("(?'OPERAND'[^"]+)"|(?'OPERAND'\S+)))
-      bool Comparison(int s) {
-        int word=At(s, "and") || At(s, "not") ? 3 : At(s, "or") ? 2 : 0;
-        int sign=At(s, "+") || At(s, "-") && !Is(s+1, Digit) ? 1 : 0;
-        foreach (var (p, logical) in Options(s, word>0, word+sign))
-        {
-          int op=At(p, "=") || At(p, "<") || At(p, ">") ? 1 : 0;
-          int op2=At(p, "<>") || At(p, "<=") || At(p, ">=") ? 2 : 0;
-          foreach (var (q, oper) in Options(p, false, op2, op))
+        // (?'COMPARISON'((?'LOGICAL'AND|OR|NOT)\s|(?'LOGICAL'\+|\-(?!\d))\s?)?((?'OPERATOR'=|<[>=]?|>=?)\s?)?("(?'OPERAND'[^"]+)"|(?'OPERAND'\S+)))
+        bool Comparison() {
+          int word=At(s, "and") || At(s, "not") ? 3 : At(s, "or") ? 2 : 0;
+          int sign=At(s, "+") || At(s, "-") && !Is(s+1, Digit) ? 1 : 0;
+          foreach (var (p, logical) in Options(s, word>0, word+sign))
           {
-            int vs, ve;
-            int e=Value(q, Quoted, out vs, out ve);
-            if (e<0) e=Value(q, Bare, out vs, out ve);
-            if (e<0) continue;
-            if (logical>0) Capture(7, s, s+logical);
-            if (oper>0) Capture(8, p, p+oper);
-            Capture(9, vs, ve);
-            return Found(6, s, e);
+            int op=At(p, "=") || At(p, "<") || At(p, ">") ? 1 : 0;
+            int op2=At(p, "<>") || At(p, "<=") || At(p, ">=") ? 2 : 0;
+            foreach (var (q, oper) in Options(p, false, op2, op))
+            {
+              int vs, ve;
+              int e=Value(q, Quoted, out vs, out ve);
+              if (e<0) e=Value(q, Bare, out vs, out ve);
+              if (e<0) continue;
+              if (logical>0) Capture(7, s, s+logical);
+              if (oper>0) Capture(8, p, p+oper);
+              Capture(9, vs, ve);
+              return Found(6, e);
+            }
           }
+          return false;
         }
-        return false;
-      }
 
-      bool Found(int group, int s, int e) {
-        Capture(group, s, e);
-        Capture(0, s, e);
-        runtextpos=e;
-        return true;
-      }
-
-      // where (W\s?)? can end, in the order it is tried, for each length of W at p (0 where W is not there);
-      // with spaced the space after W is required; the last choice leaves it out
-      IEnumerable<(int end, int length)> Options(int p, bool spaced, params int[] lengths) {
-        foreach (int w in lengths)
-        {
-          if (w==0) continue;
-          if (Is(p+w, Space)) yield return (p+w+1, w);
-          if (!spaced) yield return (p+w, w);
+        bool Found(int group, int e) {
+          Capture(group, s, e);
+          Capture(0, s, e);
+          runtextpos=e;
+          return true;
         }
-        yield return (p, 0);
-      }
 
-      // "(?'V'[^"]+)", (?'V'\S+) or (?'V'\-?\d+(\.\d+)?) from p: where it ends, or -1
-      int Value(int p, int kind, out int vs, out int ve) {
-        vs=ve=p;
-        if (kind==Quoted)
-        {
-          if (!At(p, "\"")) return -1;
-          vs=ve=p+1;
-          while (ve<runtextend && !At(ve, "\"")) ve++;
-          return ve>vs && ve<runtextend ? ve+1 : -1;
+        // where (W\s?)? can end, in the order it is tried, for each length of W at p (0 where W is not there);
+        // with spaced the space after W is required; the last choice leaves it out
+        IEnumerable<(int end, int length)> Options(int p, bool spaced, params int[] lengths) {
+          foreach (int w in lengths)
+          {
+            if (w==0) continue;
+            if (Is(p+w, Space)) yield return (p+w+1, w);
+            if (!spaced) yield return (p+w, w);
+          }
+          yield return (p, 0);
         }
-        if (kind==Number && At(ve, "-")) ve++;
-        int first=ve;
-        while (Is(ve, kind==Bare ? NonSpace : Digit)) ve++;
-        if (ve==first) return -1;
-        if (kind==Number && At(ve, ".") && Is(ve+1, Digit))
-        {
-          ve+=2;
-          while (Is(ve, Digit)) ve++;
+
+        // "(?'V'[^"]+)", (?'V'\S+) or (?'V'\-?\d+(\.\d+)?) from p: where it ends, or -1
+        int Value(int p, int kind, out int vs, out int ve) {
+          vs=ve=p;
+          if (kind==Quoted)
+          {
+            if (!At(p, "\"")) return -1;
+            vs=ve=p+1;
+            while (ve<textend && !At(ve, "\"")) ve++;
+            return ve>vs && ve<textend ? ve+1 : -1;
+          }
+          if (kind==Number && At(ve, "-")) ve++;
+          int first=ve;
+          while (Is(ve, kind==Bare ? NonSpace : Digit)) ve++;
+          if (ve==first) return -1;
+          if (kind==Number && At(ve, ".") && Is(ve+1, Digit))
+          {
+            ve+=2;
+            while (Is(ve, Digit)) ve++;
+          }
+          return ve;
         }
-        return ve;
-      }
 
-      // the word and one whitespace character from p: where they end, or -1
-      int Word(int p, string word) {
-        return At(p, word) && Is(p+word.Length, Space) ? p+word.Length+1 : -1;
-      }
+        // the word and one whitespace character from p: where they end, or -1
+        int Word(int p, string word) {
+          return At(p, word) && Is(p+word.Length, Space) ? p+word.Length+1 : -1;
+        }
 
-      bool At(int p, string lower) {
-        if (lower.Length>runtextend-p) return false;
-        for (int k=0; k<lower.Length; k++)
-          if (Char.ToLower(runtext[p+k])!=lower[k]) return false;
-        return true;
-      }
+        bool At(int p, string lower) {
+          if (lower.Length>textend-p) return false;
+          for (int k=0; k<lower.Length; k++)
+            if (Char.ToLower(text[p+k])!=lower[k]) return false;
+          return true;
+        }
 
-      bool Is(int p, string set) {
-        return p<runtextend && RegexRunner.CharInClass(Char.ToLower(runtext[p]), set);
+        bool Is(int p, string set) {
+          return p<textend && RegexRunner.CharInClass(Char.ToLower(text[p]), set);
+        }
       }
 
       protected override bool FindFirstChar() {
