@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 namespace Renlerio.RegexLib.TemplateDesigner {
     public class RegRenlerioControls: Regex {
         public RegRenlerioControls()
-            : base("(\\<renlerio:(?'CONTROLNAME'\\w+)(?'PROPERTIES'.*?)(?:/\\>|\\>[/w]*\\</renlerio:\\k'CONTROLNAME'\\>))",
+            : base("(\\<renlerio:(?'CONTROLNAME'\\w+)(?'PROPERTIES'.*?)(?:/\\>|\\>[^<]*\\</renlerio:\\k'CONTROLNAME'\\>))",
                    RegexOptions.IgnoreCase | RegexOptions.Multiline) {
         }
     }

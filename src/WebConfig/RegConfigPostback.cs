@@ -20,7 +20,7 @@ namespace Renlerio.RegexLib.WebConfig
         /// Normal constructor: Build a regex from a pattern string.
         /// </summary>
         public RegConfigPostback() 
-            : base("^\r\n ([SML](?<clientId>.+))       # SERIES, MODEL, LINE ITEM IDENTIFIER\r\n|([O~CZ](?<clientId>.+))      # OPTION (client id), NONE, CATEGORY (client id), OPTION (id)\r\n|(P[CLOTD](?'propId'.{4})(?'clientId'.+))   # PROPERTY\r\n|(?<clientId>RECALC)\r\n$",
+            : base("^(?:\r\n ([SML](?<clientId>.+))       # SERIES, MODEL, LINE ITEM IDENTIFIER\r\n|([O~CZ](?<clientId>.+))      # OPTION (client id), NONE, CATEGORY (client id), OPTION (id)\r\n|(P[CLOTD](?'propId'.{4})(?'clientId'.+))   # PROPERTY\r\n|(?<clientId>RECALC)\r\n)$",
                    RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace)
         {
         }

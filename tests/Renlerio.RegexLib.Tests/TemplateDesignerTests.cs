@@ -49,6 +49,7 @@ namespace Renlerio.RegexLib.Tests
 			const string text = "<renlerio:Button Text=\"Go\" /><p/><RENLERIO:Label></renlerio:Label>";
 			Assert.Equal(new[] { "Button", "Label" }, Find.All(r, text, "CONTROLNAME"));
 			Assert.Equal(new[] { " Text=\"Go\" ", "" }, Find.All(r, text, "PROPERTIES"));
+			Assert.Equal(new[] { "Label", "Button" }, Find.All(r, "<renlerio:Label>Hello world</renlerio:Label><renlerio:Button/>", "CONTROLNAME"));
 			Assert.DoesNotMatch(r, "<asp:Button />");
 		}
 	}

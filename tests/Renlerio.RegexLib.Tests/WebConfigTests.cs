@@ -23,6 +23,7 @@ namespace Renlerio.RegexLib.Tests
 			Assert.Equal("X9", r.Match("PC0012X9").Groups["clientId"].Value);
 			Assert.Equal("RECALC", r.Match("RECALC").Groups["clientId"].Value);
 			Assert.DoesNotMatch(r, "s100");
+			Assert.DoesNotMatch(r, "xxC42");
 		}
 
 		[Fact]
