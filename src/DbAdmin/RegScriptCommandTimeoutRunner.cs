@@ -5,7 +5,6 @@ namespace Renlerio.RegexLib.DbAdmin
 {
     internal class RegScriptCommandTimeoutRunner225 : RegexRunner {
       protected override void Go() {
-        RegScriptCommandTimeoutRunner225 o=this;
         int j,i,h;
         String _text=runtext;
         int _textpos=runtextpos;
@@ -43,13 +42,13 @@ namespace Renlerio.RegexLib.DbAdmin
 
           case CaptureTimeout:
             j=_stack[_stackpos++];
-            o.Capture (1, j, _textpos);
+            Capture (1, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=3;
             if (2>_textend-_textpos || _text[_textpos]!='\r' || _text[_textpos+1]!='\n') { state=Backtrack; break; }
             _textpos+=2;
             j=_stack[_stackpos++];
-            o.Capture (0, j, _textpos);
+            Capture (0, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=3;
             runtextpos=_textpos;
@@ -58,7 +57,7 @@ namespace Renlerio.RegexLib.DbAdmin
           case Backtrack:
             runtrackpos=_trackpos;
             runstackpos=_stackpos;
-            o.EnsureStorage();
+            EnsureStorage();
             _trackpos=runtrackpos;_stackpos=runstackpos;
             _stack=runstack;_track=runtrack;
 
@@ -69,7 +68,7 @@ namespace Renlerio.RegexLib.DbAdmin
               if (i>0) { _track[--_trackpos]=i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=2; }
               state=CaptureTimeout;
               break;
-            case 3: _stack[--_stackpos]=_track[_trackpos++]; o.Uncapture(); break;
+            case 3: _stack[--_stackpos]=_track[_trackpos++]; Uncapture(); break;
             default:
               _textpos=_track[_trackpos++];
               runtextpos=_textpos;

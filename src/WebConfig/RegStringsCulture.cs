@@ -5,7 +5,6 @@ namespace Renlerio.RegexLib.WebConfig
 {
     internal class RegStringsCultureRunner223 : RegexRunner {
       protected override void Go() {
-        RegStringsCultureRunner223 f=this;
         int j,i,h;
         String _text=runtext;
         int _textpos=runtextpos;
@@ -45,13 +44,13 @@ namespace Renlerio.RegexLib.WebConfig
 
           case CaptureCulture:
             j=_stack[_stackpos++];
-            f.Capture (1, j, _textpos);
+            Capture (1, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=3;
             // end of text, or just before a final newline
             if (_textpos < _textend-1 || (_textpos < _textend && _text[_textpos] != '\n')) { state=Backtrack; break; }
             j=_stack[_stackpos++];
-            f.Capture (0, j, _textpos);
+            Capture (0, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=3;
             runtextpos=_textpos;
@@ -60,7 +59,7 @@ namespace Renlerio.RegexLib.WebConfig
           case Backtrack:
             runtrackpos=_trackpos;
             runstackpos=_stackpos;
-            f.EnsureStorage();
+            EnsureStorage();
             _trackpos=runtrackpos;_stackpos=runstackpos;
             _stack=runstack;_track=runtrack;
 
@@ -71,7 +70,7 @@ namespace Renlerio.RegexLib.WebConfig
               if (i>0) { _track[--_trackpos]=i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=2; }
               state=CaptureCulture;
               break;
-            case 3: _stack[--_stackpos]=_track[_trackpos++]; f.Uncapture(); break;
+            case 3: _stack[--_stackpos]=_track[_trackpos++]; Uncapture(); break;
             default:
               _textpos=_track[_trackpos++];
               runtextpos=_textpos;
@@ -139,14 +138,12 @@ namespace Renlerio.RegexLib.WebConfig
         this.roptions = ((System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.ExplicitCapture) 
                     | System.Text.RegularExpressions.RegexOptions.Singleline);
         factory = new RegStringsCultureFactory223();
-        System.Collections.Hashtable _caps = new System.Collections.Hashtable();
-        _caps.Add("0", ((System.Int32)(0)));
-        _caps.Add("CULTURE", ((System.Int32)(1)));
-        this.capnames = _caps;
-        string[] _capslist = new string[2];
-        _capslist[0] = "0";
-        _capslist[1] = "CULTURE";
-        this.capslist = _capslist;
+        this.capnames = new System.Collections.Hashtable();
+        this.capnames.Add("0", 0);
+        this.capnames.Add("CULTURE", 1);
+        this.capslist = new string[2];
+        this.capslist[0] = "0";
+        this.capslist[1] = "CULTURE";
         this.capsize = 2;
         InitializeReferences();
       }
@@ -154,7 +151,6 @@ namespace Renlerio.RegexLib.WebConfig
 
     internal class RegStringsReaderRunner224 : RegexRunner {
       protected override void Go() {
-        RegStringsReaderRunner224 t=this;
         int j,i,h;
         String _text=runtext;
         int _textpos=runtextpos;
@@ -200,7 +196,7 @@ namespace Renlerio.RegexLib.WebConfig
 
           case KeyEnd:
             j=_stack[_stackpos++];
-            t.Capture (1, j, _textpos);
+            Capture (1, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=4;
             // blanks and tabs between key and value
@@ -225,7 +221,7 @@ namespace Renlerio.RegexLib.WebConfig
 
           case ValueEnd:
             j=_stack[_stackpos++];
-            t.Capture (2, j, _textpos);
+            Capture (2, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=4;
             _stack[--_stackpos]=-1;
@@ -261,7 +257,7 @@ namespace Renlerio.RegexLib.WebConfig
 
           case Done:
             j=_stack[_stackpos++];
-            t.Capture (0, j, _textpos);
+            Capture (0, j, _textpos);
             _track[--_trackpos]=j;
             _track[--_trackpos]=4;
             runtextpos=_textpos;
@@ -270,7 +266,7 @@ namespace Renlerio.RegexLib.WebConfig
           case Backtrack:
             runtrackpos=_trackpos;
             runstackpos=_stackpos;
-            t.EnsureStorage();
+            EnsureStorage();
             _trackpos=runtrackpos;_stackpos=runstackpos;
             _stack=runstack;_track=runtrack;
 
@@ -285,7 +281,7 @@ namespace Renlerio.RegexLib.WebConfig
               if (i>0) { _track[--_trackpos]=i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=3; }
               state=KeyEnd;
               break;
-            case 4: _stack[--_stackpos]=_track[_trackpos++]; t.Uncapture(); break;
+            case 4: _stack[--_stackpos]=_track[_trackpos++]; Uncapture(); break;
             case 5: _textpos=_track[_trackpos++]; i=_track[_trackpos++];
               if (i>0) { _track[--_trackpos]=i-1; _track[--_trackpos]=_textpos-1; _track[--_trackpos]=5; }
               state=Value;
@@ -361,16 +357,14 @@ namespace Renlerio.RegexLib.WebConfig
         this.roptions = ((System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Multiline) 
                     | System.Text.RegularExpressions.RegexOptions.ExplicitCapture);
         factory = new RegStringsReaderFactory224();
-        System.Collections.Hashtable _caps = new System.Collections.Hashtable();
-        _caps.Add("0", ((System.Int32)(0)));
-        _caps.Add("KEY", ((System.Int32)(1)));
-        _caps.Add("VALUE", ((System.Int32)(2)));
-        this.capnames = _caps;
-        string[] _capslist = new string[3];
-        _capslist[0] = "0";
-        _capslist[1] = "KEY";
-        _capslist[2] = "VALUE";
-        this.capslist = _capslist;
+        this.capnames = new System.Collections.Hashtable();
+        this.capnames.Add("0", 0);
+        this.capnames.Add("KEY", 1);
+        this.capnames.Add("VALUE", 2);
+        this.capslist = new string[3];
+        this.capslist[0] = "0";
+        this.capslist[1] = "KEY";
+        this.capslist[2] = "VALUE";
         this.capsize = 3;
         InitializeReferences();
       }
