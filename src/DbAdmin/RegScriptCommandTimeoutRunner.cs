@@ -85,7 +85,7 @@ namespace Renlerio.RegexLib.DbAdmin
 
         // scan for "-- COMMANDTIMEOUT:", comparing its last character first
         const string Prefix="-- COMMANDTIMEOUT";
-        int i=runtextpos+17;
+        int i=runtextpos+Prefix.Length;
         while (i<_textend)
         {
           char ch=_text[i];

@@ -48,8 +48,7 @@ namespace Renlerio.RegexLib.DbAdmin
 						stack[--stackpos] = pos;
 						track[--trackpos] = 1;
 						if (!IsAt(text, pos, text_end, Marker)) { step = Step.Backtrack; break; }
-						// 16 is Marker.Length; this must change together with Marker.
-						pos = pos + 16;
+						pos = pos + Marker.Length;
 						// start of a capture
 						stack[--stackpos] = pos;
 						track[--trackpos] = 1;
@@ -144,7 +143,7 @@ namespace Renlerio.RegexLib.DbAdmin
 				if (ch != ':')
 				{
 					int last = Marker.LastIndexOf(ch, 14);
-					pos += last < 0 ? 16 : 15 - last;
+					pos += last < 0 ? Marker.Length : 15 - last;
 					continue;
 				}
 				// A ':' at pos fixes the candidate start 15 characters earlier; the first 15

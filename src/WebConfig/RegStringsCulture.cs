@@ -87,7 +87,7 @@ namespace Renlerio.RegexLib.WebConfig
 
         // scan for "strings", comparing its last character first
         const string Prefix="string";
-        int i=runtextpos+6;
+        int i=runtextpos+Prefix.Length;
         while (i<_textend)
         {
           char ch=Char.ToLower(_text[i]);
@@ -110,7 +110,7 @@ namespace Renlerio.RegexLib.WebConfig
           while (n>0 && Char.ToLower(_text[k-1])==Prefix[n-1]) { k--; n--; }
           if (n>0)
           {
-            i+=(n==Prefix.Length) ? 6 : 1;
+            i+=(n==Prefix.Length) ? Prefix.Length : 1;
             continue;
           }
           runtextpos=k;
