@@ -2,8 +2,6 @@ namespace Renlerio.RegexLib.Common
 {
     using System.Text.RegularExpressions;
 
-    // Renlerio.RegexLib.Common.RegSqlMultiLineComment
-    
     public class RegSqlMultiLineComment : System.Text.RegularExpressions.Regex
     {
         public RegSqlMultiLineComment()

@@ -2,8 +2,6 @@ namespace Renlerio.RegexLib.Common
 {
     using System.Text.RegularExpressions;
 
-    // Renlerio.RegexLib.Common.RegSqlParamToken
-    
     public class RegSqlParamToken : System.Text.RegularExpressions.Regex
     {
         public RegSqlParamToken()

@@ -2,8 +2,6 @@ namespace Renlerio.RegexLib.Common
 {
     using System.Text.RegularExpressions;
 
-    // Renlerio.RegexLib.Common.RegSqlSingleLineComment
-    
     public class RegSqlSingleLineComment : System.Text.RegularExpressions.Regex
     {
         public RegSqlSingleLineComment()

@@ -2,8 +2,6 @@ namespace Renlerio.RegexLib.Common.Query
 {
     using System.Text.RegularExpressions;
 
-    // Renlerio.RegexLib.Common.Query.RegToken_Table
-    
     public class RegToken_Table : System.Text.RegularExpressions.Regex
     {
           

@@ -2,8 +2,6 @@ namespace Renlerio.RegexLib.Common.Query
 {
     using System.Text.RegularExpressions;
 
-    // Renlerio.RegexLib.Common.Query.RegToken_XmlComment
-    
     public class RegToken_XmlComment : System.Text.RegularExpressions.Regex
     {
         public RegToken_XmlComment()

@@ -2,8 +2,6 @@ namespace Renlerio.RegexLib.Common.Query
 {
     using System.Text.RegularExpressions;
 
-    // Renlerio.RegexLib.Common.Query.RegToken_XmlSpecialChars
-    
     public class RegToken_XmlSpecialChars : System.Text.RegularExpressions.Regex
     {
         public RegToken_XmlSpecialChars()
